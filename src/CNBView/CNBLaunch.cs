@@ -35,6 +35,21 @@ namespace CNBView
             CNBGameDataSetting.Init();
             CNBUpgradeManager.Instance.Init();
             CNBSkinManager.Instance.Init();
+            CNBSubscribeVIPManager.Instance.InitRemoteConfig();
+            CNBSubscribeVIPManager.Instance.SetCurrentTime(TimeUtils.GetCurrentUTSeconds() * 1000);
+        }
+
+        private void OnApplicationPause(bool pause)
+        {
+            if (pause)
+            {
+                OnApplicationQuit();
+            }
+        }
+
+        private void OnApplicationQuit()
+        {
+            PlayerPrefs.SetString("UNITY_CNB_OFFLINE_TIME", TimeUtils.GetCurrentUTSeconds().ToString());
         }
 
         private void Start()

@@ -1,13 +1,9 @@
 using System;
-using Facebook.Unity;
 using GiftClient;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.Purchasing;
-using Fyber;
-using SponsorPay;
-using FyberPlugin;
 using CNBData;
 using CNBWindow;
 using CNBCommon;

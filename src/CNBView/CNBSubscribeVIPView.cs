@@ -3,7 +3,6 @@ using CNBData;
 using CNBGame;
 using CNBRoot;
 using CNBUtil;
-using FyberPlugin;
 using GiftClient;
 using GiftCore.Iap;
 using UnityEngine;
@@ -11,11 +10,9 @@ using UnityEngine.UI;
 using DG.Tweening;
 using System.Collections.Generic;
 using CNBWindow;
-using SponsorPay;
 using System;
 using UnityEngine.Events;
 using UnityEngine.Purchasing;
-using Fyber;
 
 namespace CNBView
 {

@@ -56,8 +56,6 @@ namespace GiftUnityAdsHelper
            string logMsg = null;
             this.textColor = "White";
 
-            // Stages with no case here, such as Click, leave logMsg null, so the entry renders as
-            // an empty white colour tag.
             switch (this.status)
             {
                 case AdLogStage.WillRequest:
@@ -96,6 +94,11 @@ namespace GiftUnityAdsHelper
                 case AdLogStage.Impression:
                     {
                         logMsg = time + ": " + this.adType + ": Impression, " + this.platform + ", " + this.placementId;
+                        break;
+                    }
+                case AdLogStage.Click:
+                    {
+                        logMsg = time + ": " + this.adType + ": Click, " + this.platform + ", " + this.placementId;
                         break;
                     }
                 case AdLogStage.Close:

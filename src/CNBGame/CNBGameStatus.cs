@@ -1,0 +1,10 @@
+namespace CNBGame
+{
+    public enum CNBGameStatus
+    {
+        None,
+        Idle,
+        Playing,
+        Over,
+    }
+}

@@ -1,0 +1,8 @@
+namespace CNBWindow
+{
+    public enum WindowType
+    {
+        VipSubscribeView,
+        DailyReward,
+    }
+}
