@@ -115,8 +115,8 @@ namespace UnityEngine
                 behaviour.Call("OnApplicationQuit");
             }
             PlayerPrefs.Save();
-            destroyQueue.AddRange(objects.Where(o => o.transform.parent == null));
-            Step(0);
+            objects.Where(o => o.transform.parent == null).ToList().ForEach(DestroyNow);
+            destroyQueue.Clear();
             coroutines.Clear();
         }
 
