@@ -46,8 +46,8 @@ namespace GiftUnityAdsHelper
 
         public static void DismissDebugView()
         {
-            // The static reference is not cleared here, so later ShowDebugView calls still see it
-            // as set and return early.
+            // The static reference is not cleared here; once the view is destroyed it compares equal
+            // to null, so a later ShowDebugView opens a new one.
             if (debugView != null)
             {
                 GameObject.Destroy(debugView);

@@ -97,7 +97,7 @@ namespace GiftVideoAds
     {
         public GiftVideoInitializationSDKModels SDKs;
         public List<GiftVideoPlacementModel> placementModels;
-        public GiftVideoManagementConfigModel management_config = new GiftVideoManagementConfigModel();
+        public GiftVideoManagementConfigModel management_config;
     }
 
     public interface IGiftVideoManagerEventDelegate
