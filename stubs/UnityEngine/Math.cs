@@ -16,11 +16,6 @@ namespace UnityEngine
         {
             get { return new Vector2(0, 0); }
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0}, {1})", x, y);
-        }
     }
 
     public struct Vector3
@@ -55,11 +50,6 @@ namespace UnityEngine
         {
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0}, {1}, {2})", x, y, z);
-        }
     }
 
     public struct Color
@@ -85,11 +75,6 @@ namespace UnityEngine
         public static Color red
         {
             get { return new Color(1, 0, 0); }
-        }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 }

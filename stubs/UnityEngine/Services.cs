@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's services: Time, Application, Input, Debug, JsonUtility and
+// Stand-in for the Unity engine's services: Time, Application, Input, JsonUtility and
 // PlayerPrefs (kept in a JSON file under Application.persistentDataPath).
 using System;
 using System.Collections.Generic;
@@ -34,14 +34,6 @@ namespace UnityEngine
     public static class Input
     {
         public static bool multiTouchEnabled = true;
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
     }
 
     public static class JsonUtility
