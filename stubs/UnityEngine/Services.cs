@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public static string persistentDataPath
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "CNB"); }
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", "CNB"); }
         }
 
         public static void OpenURL(string url)
