@@ -50,6 +50,7 @@ namespace CNBView
                 if (!HasOpenView)
                 {
                     HasOpenView = true;
+                    CountDown = false;
                     DOTween.Sequence().Append(reliveBG.DOScale(Vector3.zero, 0.3f)).Insert(0, tip.transform.DOScale(Vector3.zero, 0.3f)).AppendCallback(() =>
                     {
                         MonoSingleton<CNBGameController>.Instance.GameOver(false, null);
@@ -60,9 +61,14 @@ namespace CNBView
 
             secondChance.onClick.AddListener(() =>
             {
-                // Stops Update's countdown so it cannot also trigger GameOver during the close
-                // animation.
+                // Stops Update's countdown and blocks the background tap and a second tap, so
+                // nothing else runs during the close animation.
+                if (!CountDown)
+                {
+                    return;
+                }
                 CountDown = false;
+                HasOpenView = true;
                 DOTween.Sequence().Append(reliveBG.DOScale(Vector3.zero, 0.3f)).Insert(0, tip.transform.DOScale(Vector3.zero, 0.3f)).AppendCallback(() =>
                 {
                     WindowManager.CloseView(CNBViewTypeConst.CNBContinueView);

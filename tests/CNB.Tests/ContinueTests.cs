@@ -26,11 +26,14 @@ namespace CNB.Tests
         }
 
         [Fact]
-        public void SecondChanceClosesTheScreenAndContinuesTheGame()
+        public void SecondChanceClosesTheScreenAndContinuesTheGameOnce()
         {
             GameObject view = OpenPaused(101);
             Assert.InRange(Game.Find(view, "Process").GetComponent<Image>().fillAmount, 0.75f, 0.85f);
+            PlayerLoop.Run(1.2f);
             Game.Click(view, "SecondChance");
+            Game.Click(view, "SecondChance");
+            view.GetComponent<Button>().onClick.Invoke();
             PlayerLoop.Run(0.5f);
             Assert.False(WindowManager.GetView(CNBViewTypeConst.CNBContinueView));
             PlayerLoop.Run(5);
