@@ -103,9 +103,8 @@ namespace GiftUnityAdsDemo
             }
             if (configSplit.Length >= 3)
             {
-                // Convert.ToInt32 throws FormatException when the third field is not a number,
-                // which aborts the whole conversion.
-                weight = System.Convert.ToInt32(configSplit[2]);
+                // A third field that is empty or not a number keeps the default weight.
+                weight = int.TryParse(configSplit[2], out int parsed) ? parsed : 1;
             }
             GiftVideoAdType videoType = videoSource(source);
             // An unknown source is dropped from the list instead of failing.

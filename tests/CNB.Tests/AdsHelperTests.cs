@@ -34,9 +34,9 @@ namespace CNB.Tests
         }
 
         [Fact]
-        public void BadWeightThrowsAndUnknownSourceOrMissingSectionsAreLeftOut()
+        public void BadWeightKeepsTheDefaultAndUnknownSourceOrMissingSectionsAreLeftOut()
         {
-            Assert.Throws<FormatException>(() => Convert(@"{ ""sdk_config"": {}, ""placement_config"": { ""negative"": [""admob#abc#x""] } }"));
+            Assert.Equal(1, GiftVideoAdConfigConvert.placementIdModel("admob#abc#x").weight);
             Assert.Null(GiftVideoAdConfigConvert.placementIdModel("unknown#id#2"));
             GiftVideoInitializationModel model = Convert(@"{ ""sdk_config"": {}, ""placement_config"": { ""negative"": [""unity#u1#2""] } }");
             Assert.Empty(model.placementModels[0].ids);
