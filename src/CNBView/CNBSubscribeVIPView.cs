@@ -138,11 +138,11 @@ namespace CNBView
 
         private void DoSubscribe(string sku)
         {
-            var subsddcribeDic = Singleton<CNBPurchaseManager>.Instance.SubscribeDic;
+            var subscribeDic = Singleton<CNBPurchaseManager>.Instance.SubscribeDic;
 
-            if (subsddcribeDic.ContainsKey(sku))
+            if (subscribeDic.ContainsKey(sku))
             {
-                var subscribeItem = subsddcribeDic[sku];
+                var subscribeItem = subscribeDic[sku];
 
                 Singleton<EventLogger>.Instance.LogEvent("vip_shop", "action", subscribeItem.product_id);
 

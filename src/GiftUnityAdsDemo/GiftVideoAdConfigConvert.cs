@@ -24,7 +24,7 @@ namespace GiftUnityAdsDemo
             List<GiftVideoPlacementModel> placementModels = new List<GiftVideoPlacementModel>();
             // Both placement groups are always added because neither builder returns null; a
             // missing list gives an empty group.
-            var globalModel = globalPacementModel(videoConfig.placement_config);
+            var globalModel = globalPlacementModel(videoConfig.placement_config);
             if (globalModel != null)
             {
                 placementModels.Add(globalModel);
@@ -51,7 +51,7 @@ namespace GiftUnityAdsDemo
         static string PlacementKey_Global = "global";
         static string PlacementKey_Negative = "negative";
 
-        static GiftVideoPlacementModel globalPacementModel(GiftVideoPlacementConfig placementConfig)
+        static GiftVideoPlacementModel globalPlacementModel(GiftVideoPlacementConfig placementConfig)
         {
             // A null list is replaced with an empty one, so the null check below never returns.
             var globalConfig = (placementConfig.global == null) ? new List<String>() : placementConfig.global;
