@@ -163,7 +163,7 @@ namespace CNBView
         void SubscriptionFunction()
         {
             Singleton<CNBSubscribeVIPManager>.Instance.IsSubscribing = true;
-            if (WindowManager.GetView("HomeView/CNBHomeView"))
+            if (WindowManager.GetView(CNBViewTypeConst.CNBHomeView))
             {
                 Singleton<CNBDataMananger>.Instance.CurrentCannonSkinID = Singleton<CNBSubscribeVIPManager>.Instance.VipCannonID;
                 NotificationCenter.DefaultCenter.PostNotification(this, CNBGameNotificationConst.OnCannonSkinChange);
