@@ -7,7 +7,7 @@ namespace CNBWindow
     {
         public bool CheckView(string windowName)
         {
-            return WindowManager.GetView(windowName) ? true : false;
+            return WindowManager.GetView(windowName);
         }
 
         public GameObject ShowView(string windowName)

@@ -15,7 +15,7 @@ namespace CNBWindow
 
         public bool CheckView(string windowName)
         {
-            return WindowManagerV2.GetView(windowName,5)? true: false;
+            return WindowManagerV2.GetView(windowName,5);
         }
 
         public GameObject ShowView(string windowName)

@@ -26,7 +26,7 @@ namespace GiftUnityAdsHelper
             DebugEventLogManager.EnableDebugLog();
 
             GameObject prefab = Resources.Load<GameObject>("DebugEventLogView");
-            GameObject obj = (GameObject)GameObject.Instantiate(prefab);
+            GameObject obj = GameObject.Instantiate(prefab);
             obj.transform.localPosition = Vector3.zero;
             obj.transform.localScale = Vector3.one;
             // Detached to the scene root so the overlay has no parent hierarchy.

@@ -23,7 +23,7 @@ namespace GiftUnityAdsHelper
         /// <summary>
         /// Read once when the class loads; any non-zero stored value counts as enabled.
         /// </summary>
-        private static bool isDebugEnabled = PlayerPrefs.GetInt("gift_unity_ads_debug_log_enable", 0) == 0 ? false : true;
+        private static bool isDebugEnabled = PlayerPrefs.GetInt("gift_unity_ads_debug_log_enable", 0) != 0;
 
 
 
