@@ -60,16 +60,14 @@ namespace GiftUnityAdsDemo
                 return null;
             }
             var idModel = placementIdModels(globalConfig);
-            var globalModel = new GiftVideoPlacementModel(PlacementKey_Global, idModel);
-            return globalModel;
+            return new GiftVideoPlacementModel(PlacementKey_Global, idModel);
         }
 
         static GiftVideoPlacementModel negativePlacementModel(GiftVideoPlacementConfig placementConfig)
         {
             var negativeConfig = (placementConfig.negative == null) ? new List<String>() : placementConfig.negative;
             var idModel = placementIdModels(negativeConfig);
-            var negativeModel = new GiftVideoPlacementModel(PlacementKey_Negative, idModel);
-            return negativeModel;
+            return new GiftVideoPlacementModel(PlacementKey_Negative, idModel);
         }
 
         static List<GiftVideoPlacementIdModel> placementIdModels(List<string> config)
@@ -112,8 +110,7 @@ namespace GiftUnityAdsDemo
             {
                 return null;
             }
-            var idModel = new GiftVideoPlacementIdModel(videoType, id, weight, 0);
-            return idModel;
+            return new GiftVideoPlacementIdModel(videoType, id, weight, 0);
         }
 
         /// <summary>

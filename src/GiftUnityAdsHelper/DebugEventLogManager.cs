@@ -150,8 +150,7 @@ namespace GiftUnityAdsHelper
                 return videoConfig;
             }
             var config = GiftVideoAds.GiftVideoAdsHelper.Instance.ConfigModel;
-            var infoJson = JsonUtility.ToJson(config, true);
-            return infoJson;
+            return JsonUtility.ToJson(config, true);
         }
 
 
@@ -323,8 +322,7 @@ namespace GiftUnityAdsHelper
                 return interstitialConfig;
             }
             var config = GiftInterstitialAds.GiftInterstitialHelper.Instance.ConfigModel;
-            var interstitialConfigJson = JsonUtility.ToJson(config, true);
-            return interstitialConfigJson;
+            return JsonUtility.ToJson(config, true);
         }
 
 
